@@ -1,0 +1,27 @@
+using System.Threading.Tasks;
+using DORDEBEXWCS_Core.BaseController;
+using DORDEBEXWCS_ISystemServices;
+using DORDEBEXWCS_ITaskInfoService;
+using FennoFen.Models;
+using Microsoft.AspNetCore.Http;
+using Microsoft.AspNetCore.Mvc;
+using DORDEBEXWCS_Core;
+
+namespace SelnoBex.Controllers.Task
+{
+    /// <summary>
+    ///代码生成器-基础业务表  增删改查 
+    /// </summary>
+    [Route("api/CZTask")]
+    [ApiController]
+    public class DtCZTaskController : ApiBaseController<ITaskCZService, DtCZTask>
+    {
+
+        private readonly IHttpContextAccessor _httpContextAccessor;
+
+        public DtCZTaskController(ITaskCZService service)
+            : base(service)
+        {
+        }
+    }
+}
