@@ -9,9 +9,7 @@ using Microsoft.AspNetCore.Mvc;
 using System.Text.Json;
 using DORDEBEXWCS_Core.Helper;
 using DORDEBEXWCS_Core;
-using DORDEBEXWCS_DTO.Task.BasicInfo;
 using DORDEBEXWCS_Common;
-using DORDEBEXWCS_Core.Middlewares;
 using DORDEBEXWCS_ISystemServices;
 
 namespace AlleVel.Controllers.System

@@ -8,7 +8,6 @@ using System.Text.Json;
 using DORDEBEXWCS_Core.Helper;
 using DORDEBEXWCS_Core;
 using DORDEBEXWCS_Common;
-using DORDEBEXWCS_Core.Middlewares;
 using DORDEBEXWCS_ISystemServices;
 
 namespace AlleVel.Controllers.System

@@ -2,7 +2,7 @@ using Microsoft.AspNetCore.Http;
 using Microsoft.AspNetCore.Mvc;
 using DORDEBEXWCS_Core;
 using DORDEBEXWCS_Core.BaseController;
-using DORDEBEX_DTO.System;
+using DORDEBEXWCS_DTO.System;
 using DORDEBEXWCS_ISystemServices;
 using FennoFen.Models;
 using FennoFen.Models.System;

@@ -10,9 +10,7 @@ using Microsoft.AspNetCore.Mvc;
 using System.Text.Json;
 using DORDEBEXWCS_Core.Helper;
 using DORDEBEXWCS_Core;
-using DORDEBEXWCS_DTO.Task.BasicInfo;
 using DORDEBEXWCS_Common;
-using DORDEBEXWCS_Core.Middlewares;
 using DORDEBEXWCS_ITaskInfoService;
 
 namespace AlleVel.Controllers.Task

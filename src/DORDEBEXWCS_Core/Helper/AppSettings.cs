@@ -1,0 +1,21 @@
+using Microsoft.Extensions.Configuration;
+using Newtonsoft.Json;
+
+namespace DORDEBEXWCS_Core.Helper
+{
+    public static class AppSettings
+    {
+        public static IConfiguration Configuration { get; set; }
+
+        public static string Get(string key) => Configuration?[key];
+    }
+
+    public static class UtilConvert
+    {
+        public static string Serialize(object value) => JsonConvert.SerializeObject(value);
+
+        public static bool ObjToBool(this object value) => bool.TryParse(value?.ToString(), out bool result) && result;
+
+        public static int ObjToInt(this object value) => int.TryParse(value?.ToString(), out int result) ? result : 0;
+    }
+}
