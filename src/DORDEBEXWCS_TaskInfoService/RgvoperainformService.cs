@@ -1,5 +1,6 @@
 using DORDEBEXWCS_Core;
 using DORDEBEXWCS_ITaskInfoService;
+using DORDEBEXWCS_QuartzJob;
 using DORDEBEXWCS_QuartzJob.Models;
 using DORDEBEXWCS_QuartzJob.Service;
 using FennoFen.Models;
@@ -17,8 +18,35 @@ namespace DORDEBEXWCS_TaskInfoService
             _deviceInfoService = deviceInfoService;
         }
 
-        public WebResponseContent GetDeviceStatusDto(int off, string monitorType) => throw new NotImplementedException();
-        public WebResponseContent DeviceOperation(string operation, string deviceCode, int taskNum) => throw new NotImplementedException();
-        public WebResponseContent OneClickOperation(string monitorType, string operationType) => throw new NotImplementedException();
+        /// <summary>
+        /// 某类设备的状态信号；off为1时也列出停用的设备
+        /// </summary>
+        public WebResponseContent GetDeviceStatusDto(int off, string monitorType)
+        {
+            var list = _deviceInfoRepository.QueryData(x => x.DeviceType == monitorType && (off == 1 || x.DeviceStatus == (int)DeviceEnum.DeviceStatusEnum.Enable))
+                .Select(DeviceInfoService.CreateDevice)
+                .Select(d => new { d.DeviceCode, d.DeviceName, Status = d.Read("Status"), Alarm = d.Read("Alarm") }).ToList();
+            return WebResponseContent.Instance.OK("查询成功", list);
+        }
+
+        public WebResponseContent DeviceOperation(string operation, string deviceCode, int taskNum)
+        {
+            var device = _deviceInfoService.GetDevice(deviceCode);
+            if (device == null)
+            {
+                return WebResponseContent.Instance.Error($"未找到启用的设备：{deviceCode}");
+            }
+            if (taskNum < short.MinValue || taskNum > short.MaxValue)
+            {
+                return WebResponseContent.Instance.Error($"任务号{taskNum}超出信号范围");
+            }
+            return device.Write(operation, (short)taskNum) ? WebResponseContent.Instance.OK("写入成功") : WebResponseContent.Instance.Error("写入失败");
+        }
+
+        public WebResponseContent OneClickOperation(string monitorType, string operationType)
+        {
+            int count = _deviceInfoService.GetDevices(monitorType).Count(d => d.Write(operationType, 1));
+            return WebResponseContent.Instance.OK($"已写入{count}台设备", count);
+        }
     }
 }

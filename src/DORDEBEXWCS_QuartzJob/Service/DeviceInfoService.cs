@@ -13,7 +13,7 @@ namespace DORDEBEXWCS_QuartzJob.Service
 
         public Task<List<DeviceInfoDTO>> QueryDeviceProInfos()
         {
-            throw new NotImplementedException();
+            return Task.FromResult(BaseDal.QueryData().Select(x => new DeviceInfoDTO { DeviceCode = x.DeviceCode, DeviceName = x.DeviceName, DeviceType = x.DeviceType, DeviceStatus = x.DeviceStatus, DeviceIp = x.DeviceIp, DevicePort = x.DevicePort }).ToList());
         }
 
         /// <summary>
@@ -34,7 +34,7 @@ namespace DORDEBEXWCS_QuartzJob.Service
                 .Select(CreateDevice).ToList();
         }
 
-        private static DeviceBase CreateDevice(Dt_DeviceInfo info)
+        public static DeviceBase CreateDevice(Dt_DeviceInfo info)
         {
             var communicatorType = typeof(BaseCommunicator).Assembly.GetType($"{typeof(BaseCommunicator).Namespace}.{info.DevicePlcType}", true);
             var communicator = (BaseCommunicator)Activator.CreateInstance(communicatorType, info.DeviceIp, info.DevicePort);
