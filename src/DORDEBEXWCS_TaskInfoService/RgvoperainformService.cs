@@ -36,10 +36,6 @@ namespace DORDEBEXWCS_TaskInfoService
             {
                 return WebResponseContent.Instance.Error($"未找到启用的设备：{deviceCode}");
             }
-            if (taskNum < short.MinValue || taskNum > short.MaxValue)
-            {
-                return WebResponseContent.Instance.Error($"任务号{taskNum}超出信号范围");
-            }
             return device.Write(operation, (short)taskNum) ? WebResponseContent.Instance.OK("写入成功") : WebResponseContent.Instance.Error("写入失败");
         }
 
