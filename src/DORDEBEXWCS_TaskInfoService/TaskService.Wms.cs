@@ -1,5 +1,8 @@
+using DORDEBEXWCS_Core;
+using DORDEBEXWCS_Core.Helper;
 using DORDEBEXWCS_DTO;
 using DORDEBEXWCS_DTO.TaskInfo;
+using FennoFen.Models;
 
 namespace DORDEBEXWCS_TaskInfoService
 {
@@ -8,14 +11,153 @@ namespace DORDEBEXWCS_TaskInfoService
     /// </summary>
     public partial class TaskService
     {
-        public ApiResponse saveTask(TransferTask transfer) => throw new NotImplementedException();
-        public ApiResponse scanData(TaskReportingData taskReporting) => throw new NotImplementedException();
-        public ApiResponse getPortStatus(string[] datas) => throw new NotImplementedException();
-        public ApiResponse getSafeStatus(string[] datas) => throw new NotImplementedException();
-        public ApiResponse setCurtain(SetCurtainRequest setCurtain) => throw new NotImplementedException();
-        public ApiResponse getAGVStatus(AgvUpdateRequest agvUpdateRequest) => throw new NotImplementedException();
-        public CommandResult taskreturn(int taskId, string taskType, string invType, string psd) => throw new NotImplementedException();
-        public CommandResult deverror(string devuuid, string id, string errorcode, string errorinfo, string erroraddress, string warehouse, string remark, string devname, string dealType, string psd) => throw new NotImplementedException();
-        public CommandResult liftinposition(string invtype, string invcode, string kloccode) => throw new NotImplementedException();
+        public ApiResponse saveTask(TransferTask transfer)
+        {
+            if (string.IsNullOrEmpty(transfer.palletCode))
+            {
+                return Api(1, "托盘号不能为空");
+            }
+            if (!string.IsNullOrEmpty(transfer.taskId) && FindByWmsId(transfer.taskId) != null)
+            {
+                return Api(1, $"WMS任务{transfer.taskId}已存在");
+            }
+            var task = new Dt_Task
+            {
+                WMStaskid = transfer.taskId,
+                TaskType = transfer.taskType,
+                PalletCode = transfer.palletCode,
+                SourceAddress = transfer.sourceAddress,
+                TargetAddress = transfer.targetAddress,
+                Grade = transfer.grade,
+                Roadway = transfer.roadway,
+                deviceuuid = transfer.deviceuuid
+            };
+            var content = AddData(task);
+            return content.Status ? Api(0, "任务已接收", task.TaskNum) : Api(1, content.Message);
+        }
+
+        public ApiResponse scanData(TaskReportingData taskReporting)
+        {
+            var task = BaseDal.QueryFirst(x => x.PalletCode == taskReporting.palletCode);
+            if (task == null)
+            {
+                return Api(1, $"未找到托盘{taskReporting.palletCode}的任务");
+            }
+            task.CurrentAddress = taskReporting.address;
+            var content = UpdateTask(task, "扫码上报位置", false);
+            return Api(content.Status ? 0 : 1, content.Message);
+        }
+
+        public ApiResponse getPortStatus(string[] datas)
+        {
+            var result = new List<object>();
+            foreach (var code in datas)
+            {
+                var station = _stationinfoRepository.QueryFirst(x => x.StationCode == code);
+                var device = station == null ? null : _deviceInfoService.GetDevice(station.DeviceCode);
+                if (device == null)
+                {
+                    return Api(1, $"站点{code}或其设备不存在");
+                }
+                result.Add(new { StationCode = code, Enable = station.Enable == 1, HasGoods = device.Read(code) > 0 });
+            }
+            return Api(0, "成功", result);
+        }
+
+        public ApiResponse getSafeStatus(string[] datas)
+        {
+            var result = new List<object>();
+            foreach (var code in datas)
+            {
+                var device = _deviceInfoService.GetDevice(code);
+                if (device == null)
+                {
+                    return Api(1, $"设备{code}不存在");
+                }
+                result.Add(new { DeviceCode = code, Safe = device.Read("Safe") });
+            }
+            return Api(0, "成功", result);
+        }
+
+        public ApiResponse setCurtain(SetCurtainRequest setCurtain)
+        {
+            var device = _deviceInfoService.GetDevice(setCurtain.DeviceCode);
+            if (device == null)
+            {
+                return Api(1, $"设备{setCurtain.DeviceCode}不存在");
+            }
+            return device.Write("Curtain", (short)setCurtain.Status) ? Api(0, "成功") : Api(1, "写入光幕信号失败");
+        }
+
+        public ApiResponse getAGVStatus(AgvUpdateRequest agvUpdateRequest)
+        {
+            var station = _agvStationRepository.QueryFirst(x => x.StationCode == agvUpdateRequest.StationCode);
+            if (station == null)
+            {
+                return Api(1, $"AGV站点{agvUpdateRequest.StationCode}不存在");
+            }
+            station.Status = agvUpdateRequest.Status;
+            _agvStationRepository.UpdateData(station);
+            return Api(0, "成功", station.Status);
+        }
+
+        public CommandResult taskreturn(int taskId, string taskType, string invType, string psd)
+        {
+            var task = FindByWmsId(taskId.ToString());
+            return task == null ? Cmd(1, $"未找到WMS任务{taskId}") : Cmd(0, task.TaskState.ToString());
+        }
+
+        public CommandResult deverror(string devuuid, string id, string errorcode, string errorinfo, string erroraddress, string warehouse, string remark, string devname, string dealType, string psd)
+        {
+            var row = RecordDeviceError(devuuid);
+            row.DeviceName = devname;
+            row.Status = dealType.ObjToInt();
+            row.ErrorCode = errorcode;
+            row.ErrorInfo = errorinfo;
+            row.ErrorAddress = erroraddress;
+            row.Warehouse = warehouse;
+            row.Remark = remark;
+            row.Modifier = App.User.UserName ?? "System";
+            row.ModifyDate = DateTime.Now;
+            _equipmentStatusRepository.UpdateData(row);
+            return Cmd(0, "成功");
+        }
+
+        public CommandResult liftinposition(string invtype, string invcode, string kloccode)
+        {
+            var task = BaseDal.QueryFirst(x => x.PalletCode == invcode);
+            if (task == null)
+            {
+                return Cmd(1, $"未找到托盘{invcode}的任务");
+            }
+            var states = StateList(task.TaskType);
+            int index = states.IndexOf(task.TaskState);
+            if (index < 0)
+            {
+                return Cmd(1, $"任务{task.TaskNum}当前状态{task.TaskState}没有下一状态");
+            }
+            task.CurrentAddress = kloccode;
+            task.TaskState = states[index + 1];
+            var content = index + 1 == states.Count - 1 ? MoveToHistory(task, "不判断风险到位，任务完成", true) : UpdateTask(task, "不判断风险到位", true);
+            return Cmd(content.Status ? 0 : 1, content.Message);
+        }
+
+        private Dt_Task_hty FindByWmsId(string wmsTaskId) =>
+            (Dt_Task_hty)BaseDal.QueryFirst(x => x.WMStaskid == wmsTaskId) ?? _taskHtyRepository.QueryFirst(x => x.WMStaskid == wmsTaskId);
+
+        private EquipmentStatus RecordDeviceError(string deviceCode)
+        {
+            var row = _equipmentStatusRepository.QueryFirst(x => x.DeviceCode == deviceCode);
+            if (row == null)
+            {
+                row = new EquipmentStatus { DeviceCode = deviceCode, Creater = App.User.UserName ?? "System" };
+                _equipmentStatusRepository.AddData(row);
+            }
+            return row;
+        }
+
+        private static ApiResponse Api(int code, string message, object data = null) => new ApiResponse { Code = code, Message = message, Data = data };
+
+        private static CommandResult Cmd(int code, string message) => new CommandResult { Code = code, Message = message };
     }
 }
