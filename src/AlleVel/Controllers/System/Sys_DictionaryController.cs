@@ -161,10 +161,7 @@ namespace AlleVel.Controllers.System
                     case "jobClassName":
                         type = typeof(Quartz.IJob);
                         basePath = AppContext.BaseDirectory;
-                        // The path has no ".dll" extension, so LoadFrom needs a file with exactly
-                        // this name in the base directory. Otherwise the exception makes the whole
-                        // key return null.
-                        var path = Path.Combine(basePath, "DORDEBEXWCS_Tasks");
+                        var path = Path.Combine(basePath, "DORDEBEXWCS_Tasks.dll");
                         var ass = Assembly.LoadFrom(path);
                         values = ass.GetTypes().Where(x => type.IsAssignableFrom(x) && !x.IsAbstract && !x.IsInterface).ToList();
                         // Data stays a deferred LINQ query over the loaded types. It is evaluated
