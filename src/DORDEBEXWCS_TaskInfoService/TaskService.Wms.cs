@@ -130,15 +130,8 @@ namespace DORDEBEXWCS_TaskInfoService
             {
                 return Cmd(1, $"未找到托盘{invcode}的任务");
             }
-            var states = StateList(task.TaskType);
-            int index = states.IndexOf(task.TaskState);
-            if (index < 0)
-            {
-                return Cmd(1, $"任务{task.TaskNum}当前状态{task.TaskState}没有下一状态");
-            }
             task.CurrentAddress = kloccode;
-            task.TaskState = states[index + 1];
-            var content = index + 1 == states.Count - 1 ? MoveToHistory(task, "不判断风险到位，任务完成", true) : UpdateTask(task, "不判断风险到位", true);
+            var content = NextState(task, "不判断风险到位", true);
             return Cmd(content.Status ? 0 : 1, content.Message);
         }
 

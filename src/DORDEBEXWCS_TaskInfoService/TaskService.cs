@@ -147,17 +147,22 @@ namespace DORDEBEXWCS_TaskInfoService
             return UpdateTask(task, "修改异常信息", true);
         });
 
-        public WebResponseContent NextStepeXecuted(int taskNum) => WithTask(taskNum, task =>
+        public WebResponseContent NextStepeXecuted(int taskNum) => WithTask(taskNum, task => NextState(task, "人工跳至下一步", true));
+
+        /// <summary>
+        /// 进入状态表的下一个状态；到达最后一个状态即完成，移入历史
+        /// </summary>
+        protected WebResponseContent NextState(Dt_Task task, string description, bool isManual)
         {
             var states = StateList(task.TaskType);
             int index = states.IndexOf(task.TaskState);
             if (index < 0 || index == states.Count - 1)
             {
-                return WebResponseContent.Instance.Error($"任务{taskNum}当前状态{task.TaskState}没有下一状态");
+                return WebResponseContent.Instance.Error($"任务{task.TaskNum}当前状态{task.TaskState}没有下一状态");
             }
             task.TaskState = states[index + 1];
-            return index + 1 == states.Count - 1 ? MoveToHistory(task, "人工跳至下一步，任务完成", true) : UpdateTask(task, "人工跳至下一步", true);
-        });
+            return index + 1 == states.Count - 1 ? MoveToHistory(task, description + "，任务完成", isManual) : UpdateTask(task, description, isManual);
+        }
 
         public WebResponseContent RollbackTaskStatusToLast(int taskNum) => WithTask(taskNum, task =>
         {
