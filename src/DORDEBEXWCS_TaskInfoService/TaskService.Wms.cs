@@ -109,17 +109,16 @@ namespace DORDEBEXWCS_TaskInfoService
 
         public CommandResult deverror(string devuuid, string id, string errorcode, string errorinfo, string erroraddress, string warehouse, string remark, string devname, string dealType, string psd)
         {
-            var row = RecordDeviceError(devuuid);
-            row.DeviceName = devname;
-            row.Status = dealType.ObjToInt();
-            row.ErrorCode = errorcode;
-            row.ErrorInfo = errorinfo;
-            row.ErrorAddress = erroraddress;
-            row.Warehouse = warehouse;
-            row.Remark = remark;
-            row.Modifier = App.User.UserName ?? "System";
-            row.ModifyDate = DateTime.Now;
-            _equipmentStatusRepository.UpdateData(row);
+            SaveEquipmentStatus(devuuid, row =>
+            {
+                row.DeviceName = devname;
+                row.Status = dealType.ObjToInt();
+                row.ErrorCode = errorcode;
+                row.ErrorInfo = errorinfo;
+                row.ErrorAddress = erroraddress;
+                row.Warehouse = warehouse;
+                row.Remark = remark;
+            });
             return Cmd(0, "成功");
         }
 
@@ -137,17 +136,6 @@ namespace DORDEBEXWCS_TaskInfoService
 
         private Dt_Task_hty FindByWmsId(string wmsTaskId) =>
             (Dt_Task_hty)BaseDal.QueryFirst(x => x.WMStaskid == wmsTaskId) ?? _taskHtyRepository.QueryFirst(x => x.WMStaskid == wmsTaskId);
-
-        private EquipmentStatus RecordDeviceError(string deviceCode)
-        {
-            var row = _equipmentStatusRepository.QueryFirst(x => x.DeviceCode == deviceCode);
-            if (row == null)
-            {
-                row = new EquipmentStatus { DeviceCode = deviceCode, Creater = App.User.UserName ?? "System" };
-                _equipmentStatusRepository.AddData(row);
-            }
-            return row;
-        }
 
         private static ApiResponse Api(int code, string message, object data = null) => new ApiResponse { Code = code, Message = message, Data = data };
 
