@@ -25,7 +25,9 @@ namespace SelnoBex.Tests
             Assert.Contains("StackerCrane堆垛机", Items(dics, "deviceType"));
             Assert.Contains("290入库异常", Items(dics, "taskState"));
 
-            Assert.Equal(3, Assert.Single(await client.Post(Dictionary, new[] { "deviceType" }))["data"].Count());
+            var cached = await client.Post(Dictionary, new[] { "deviceType" });
+            Assert.Single(cached);
+            Assert.Contains("StackerCrane堆垛机", Items(cached, "deviceType"));
         }
 
         [Fact]

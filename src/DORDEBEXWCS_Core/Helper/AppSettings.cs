@@ -1,5 +1,6 @@
 using Microsoft.Extensions.Configuration;
 using Newtonsoft.Json;
+using Newtonsoft.Json.Serialization;
 
 namespace DORDEBEXWCS_Core.Helper
 {
@@ -12,7 +13,8 @@ namespace DORDEBEXWCS_Core.Helper
 
     public static class UtilConvert
     {
-        public static string Serialize(object value) => JsonConvert.SerializeObject(value);
+        public static string Serialize(object value) =>
+            JsonConvert.SerializeObject(value, new JsonSerializerSettings { ContractResolver = new CamelCasePropertyNamesContractResolver() });
 
         public static bool ObjToBool(this object value) => bool.TryParse(value?.ToString(), out bool result) && result;
 
