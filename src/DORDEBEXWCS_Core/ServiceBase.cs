@@ -25,6 +25,11 @@ namespace DORDEBEXWCS_Core
             BaseDal = baseDal;
         }
 
+        /// <summary>
+        /// 记入创建者、修改人的用户：登录用户，无人登录时为System
+        /// </summary>
+        protected static string Operator => App.User.UserName ?? "System";
+
         public virtual PageGridData<TEntity> GetPageData(PageDataOptions options)
         {
             options ??= new PageDataOptions();
@@ -51,7 +56,7 @@ namespace DORDEBEXWCS_Core
         {
             try
             {
-                SetValue(entity, "Creater", App.User.UserName ?? "System");
+                SetValue(entity, "Creater", Operator);
                 SetValue(entity, "CreateDate", DateTime.Now);
                 BaseDal.AddData(entity);
                 return WebResponseContent.Instance.OK("添加成功", entity);
@@ -90,7 +95,7 @@ namespace DORDEBEXWCS_Core
         {
             try
             {
-                SetValue(entity, "Modifier", App.User.UserName ?? "System");
+                SetValue(entity, "Modifier", Operator);
                 SetValue(entity, "ModifyDate", DateTime.Now);
                 return BaseDal.UpdateData(entity) ? WebResponseContent.Instance.OK("修改成功", entity) : WebResponseContent.Instance.Error("修改失败");
             }

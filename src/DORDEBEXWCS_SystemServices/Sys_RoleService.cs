@@ -46,7 +46,7 @@ namespace DORDEBEXWCS_SystemServices
             }
             foreach (var item in userPermissions)
             {
-                _authDal.AddData(new Sys_RoleAuth { RoleId = roleId, MenuId = item.Id, AuthValue = string.Join(",", item.Actions), Creater = App.User.UserName ?? "System" });
+                _authDal.AddData(new Sys_RoleAuth { RoleId = roleId, MenuId = item.Id, AuthValue = string.Join(",", item.Actions), Creater = Operator });
             }
             return WebResponseContent.Instance.OK("保存成功");
         }

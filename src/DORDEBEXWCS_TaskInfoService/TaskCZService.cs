@@ -32,7 +32,7 @@ namespace DORDEBEXWCS_TaskInfoService
             }
             foreach (var line in czTaskDto.Details)
             {
-                _detailsRepository.AddData(new DtCZTaskDetails { CZTaskId = order.Id, ProductCode = line.ProductCode, Number = line.Number, Creater = App.User.UserName ?? "System" });
+                _detailsRepository.AddData(new DtCZTaskDetails { CZTaskId = order.Id, ProductCode = line.ProductCode, Number = line.Number, Creater = Operator });
             }
             return Task.FromResult(WebResponseContent.Instance.OK("添加成功", order.Id));
         }

@@ -96,9 +96,9 @@ namespace DORDEBEXWCS_TaskInfoService
         private void SaveEquipmentStatus(string deviceCode, Action<EquipmentStatus> change)
         {
             var row = _equipmentStatusRepository.QueryFirst(x => x.DeviceCode == deviceCode)
-                ?? new EquipmentStatus { DeviceCode = deviceCode, DeviceName = _deviceInfoService.GetDevice(deviceCode)?.DeviceName, Creater = App.User.UserName ?? "System" };
+                ?? new EquipmentStatus { DeviceCode = deviceCode, DeviceName = _deviceInfoService.GetDevice(deviceCode)?.DeviceName, Creater = Operator };
             change(row);
-            row.Modifier = App.User.UserName ?? "System";
+            row.Modifier = Operator;
             row.ModifyDate = DateTime.Now;
             if (row.Id == 0)
             {

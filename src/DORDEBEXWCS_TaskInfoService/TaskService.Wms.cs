@@ -54,12 +54,12 @@ namespace DORDEBEXWCS_TaskInfoService
             foreach (var code in datas)
             {
                 var station = _stationinfoRepository.QueryFirst(x => x.StationCode == code);
-                var device = station == null ? null : _deviceInfoService.GetDevice(station.DeviceCode);
-                if (device == null)
+                var count = _deviceInfoService.StationCount(station);
+                if (count == null)
                 {
                     return Api(1, $"站点{code}或其设备不存在");
                 }
-                result.Add(new { StationCode = code, Enable = station.Enable == 1, HasGoods = device.Read(code) > 0 });
+                result.Add(new { StationCode = code, Enable = station.Enable == 1, HasGoods = count > 0 });
             }
             return Api(0, "成功", result);
         }

@@ -106,7 +106,7 @@ namespace DORDEBEXWCS_TaskInfoService
                 IsManual = isManual,
                 IsNormal = task.TaskState != ExceptionState(task.TaskType),
                 Description = description,
-                Creater = App.User.UserName ?? "System"
+                Creater = Operator
             });
         }
 
@@ -126,7 +126,7 @@ namespace DORDEBEXWCS_TaskInfoService
         {
             AddDetail(task, description, isManual);
             var history = JObject.FromObject(task).ToObject<Dt_Task_hty>();
-            history.Modifier = App.User.UserName ?? "System";
+            history.Modifier = Operator;
             history.ModifyDate = DateTime.Now;
             _taskHtyRepository.AddData(history);
             BaseDal.DeleteData(task.TaskId);

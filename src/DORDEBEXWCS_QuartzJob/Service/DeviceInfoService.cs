@@ -2,6 +2,7 @@ using DORDEBEXWCS_Communicator;
 using DORDEBEXWCS_Core;
 using DORDEBEXWCS_QuartzJob.DTO;
 using DORDEBEXWCS_QuartzJob.Models;
+using FennoFen.Models;
 
 namespace DORDEBEXWCS_QuartzJob.Service
 {
@@ -32,6 +33,14 @@ namespace DORDEBEXWCS_QuartzJob.Service
         {
             return BaseDal.QueryData(x => x.DeviceType == deviceType && x.DeviceStatus == (int)DeviceEnum.DeviceStatusEnum.Enable)
                 .Select(CreateDevice).ToList();
+        }
+
+        /// <summary>
+        /// 站点的料数：服务该站点的设备中以站点编号命名的信号；站点或其设备不存在时为null
+        /// </summary>
+        public short? StationCount(Dt_Stationinfo station)
+        {
+            return station == null ? null : GetDevice(station.DeviceCode)?.Read(station.StationCode);
         }
 
         public static DeviceBase CreateDevice(Dt_DeviceInfo info)
