@@ -19,8 +19,8 @@ namespace SelnoBex.Tests
             {
                 await client.Add("Sys_DictionaryList", new { DicId = id, DicName = order, DicValue = "v", OrderNo = order, Enable = 1 });
             }
-            var dics = await client.Post(Dictionary, new[] { "t8" });
-            Assert.Equal(11, dics.Count());
+            var dics = await client.Post(Dictionary, new[] { "t8", "taskState", "jobClassName", "deviceType" });
+            Assert.Equal(new[] { "t8", "deviceType", "jobClassName", "taskState" }, dics.Select(d => (string)d["dicNo"]));
             Assert.Equal(new[] { "v1", "v2", "v3" }, Items(dics, "t8"));
             Assert.Contains("StackerCrane堆垛机", Items(dics, "deviceType"));
             Assert.Contains("290入库异常", Items(dics, "taskState"));

@@ -81,16 +81,13 @@ namespace AlleVel.Controllers.System
                     if (!string.IsNullOrEmpty(dics))
                     {
                         List<string> removeList = new List<string>();
-                        // Every key in "dics" is generated, not just the requested ones. With dics
-                        // = "deviceType,taskType" and a request for ["taskType"], both are built
-                        // and returned.
+                        // Only the keys in "dics" that were requested and not found in the cache
+                        // are generated.
                         var useDics = dics.Split(",").ToList();
                         foreach (var item in useDics)
                         {
-                            // Removing from codeList has no effect on the output, because codeList
-                            // is never read after this.
-                            codeList.Remove(item);
-                            removeList.Add(item);
+                            if (codeList.Remove(item.Trim()) && !cacheDicNos.Contains(item.Trim()))
+                                removeList.Add(item);
                         }
                         foreach (var item in removeList)
                         {
