@@ -129,7 +129,6 @@ namespace AlleVel.Controllers.System
                     //设备类型
                     case "deviceType":
                         Type type = typeof(IDevice);
-                        var basePath = AppContext.BaseDirectory;
                         var assembly = Assembly.GetAssembly(type);
                         // Lists the concrete IDevice types in the assembly that declares IDevice.
                         // Label is the class name and Value is its Description, falling back to
@@ -157,7 +156,7 @@ namespace AlleVel.Controllers.System
                     //作业类类名
                     case "jobClassName":
                         type = typeof(Quartz.IJob);
-                        basePath = AppContext.BaseDirectory;
+                        var basePath = AppContext.BaseDirectory;
                         var path = Path.Combine(basePath, "DORDEBEXWCS_Tasks.dll");
                         var ass = Assembly.LoadFrom(path);
                         values = ass.GetTypes().Where(x => type.IsAssignableFrom(x) && !x.IsAbstract && !x.IsInterface).ToList();
@@ -173,7 +172,6 @@ namespace AlleVel.Controllers.System
                         // Casting to int assumes the enum's underlying type is int. Label is the
                         // numeric value and Value is the Description, or the number itself.
                         var deviceStatusValues = Enum.GetValues(deviceStatusType).Cast<int>().ToList();
-                        int deviceStatusFor = 0;
                         foreach (var item in deviceStatusValues)
                         {
                             // The field is looked up by name. If two members share a value,
@@ -189,72 +187,62 @@ namespace AlleVel.Controllers.System
                             {
                                 deviceStatus.Add(new { Label = item.ToString(), Value = item.ToString() });
                             }
-                            deviceStatusFor++;
                         }
                         result = new VueDictionaryDTO { DicNo = key, Config = "", Data = deviceStatus };
                         break;
 
                     // 任务类型
                     case "taskType":
-                        List<Object> stackerCraneType = new List<Object>();
+                        List<Object> taskTypes = new List<Object>();
                         // Inbound, outbound and relocation types are merged into one flat list.
                         // Their numeric values must not overlap, or the labels will clash in the
                         // UI.
-                        var stackerCraneTypeType0 = typeof(TaskInboundTypeEnum);
-                        var stackerCraneTypeValue0 = Enum.GetValues(typeof(TaskInboundTypeEnum)).Cast<int>().ToList();
-                        int stackerCraneTypeFor0 = 0;
-                        foreach (var item in stackerCraneTypeValue0)
+                        var taskTypeValue0 = Enum.GetValues(typeof(TaskInboundTypeEnum)).Cast<int>().ToList();
+                        foreach (var item in taskTypeValue0)
                         {
                             var fieldInfo = typeof(TaskInboundTypeEnum).GetField(((TaskInboundTypeEnum)item).ToString());
-                            var stackerCraneTypeDis = fieldInfo.GetCustomAttribute<DescriptionAttribute>();
-                            if (stackerCraneTypeDis != null)
+                            var taskTypeDis = fieldInfo.GetCustomAttribute<DescriptionAttribute>();
+                            if (taskTypeDis != null)
                             {
-                                stackerCraneType.Add(new { Label = item.ToString(), Value = stackerCraneTypeDis.Description });
+                                taskTypes.Add(new { Label = item.ToString(), Value = taskTypeDis.Description });
                             }
                             else
                             {
-                                stackerCraneType.Add(new { Label = item.ToString(), Value = item.ToString() });
+                                taskTypes.Add(new { Label = item.ToString(), Value = item.ToString() });
                             }
-                            stackerCraneTypeFor0++;
                         }
 
-                        var stackerCraneTypeType1 = typeof(TaskOutboundTypeEnum);
-                        var stackerCraneTypeValue1 = Enum.GetValues(typeof(TaskOutboundTypeEnum)).Cast<int>().ToList();
-                        int stackerCraneTypeFor1 = 0;
-                        foreach (var item in stackerCraneTypeValue1)
+                        var taskTypeValue1 = Enum.GetValues(typeof(TaskOutboundTypeEnum)).Cast<int>().ToList();
+                        foreach (var item in taskTypeValue1)
                         {
                             var fieldInfo = typeof(TaskOutboundTypeEnum).GetField(((TaskOutboundTypeEnum)item).ToString());
-                            var stackerCraneTypeDis = fieldInfo.GetCustomAttribute<DescriptionAttribute>();
-                            if (stackerCraneTypeDis != null)
+                            var taskTypeDis = fieldInfo.GetCustomAttribute<DescriptionAttribute>();
+                            if (taskTypeDis != null)
                             {
-                                stackerCraneType.Add(new { Label = item.ToString(), Value = stackerCraneTypeDis.Description });
+                                taskTypes.Add(new { Label = item.ToString(), Value = taskTypeDis.Description });
                             }
                             else
                             {
-                                stackerCraneType.Add(new { Label = item.ToString(), Value = item.ToString() });
+                                taskTypes.Add(new { Label = item.ToString(), Value = item.ToString() });
                             }
-                            stackerCraneTypeFor1++;
                         }
 
-                        var stackerCraneTypeType2 = typeof(TaskRelocationTypeEnum);
-                        var stackerCraneTypeValue2 = Enum.GetValues(typeof(TaskRelocationTypeEnum)).Cast<int>().ToList();
-                        int stackerCraneTypeFor2 = 0;
-                        foreach (var item in stackerCraneTypeValue2)
+                        var taskTypeValue2 = Enum.GetValues(typeof(TaskRelocationTypeEnum)).Cast<int>().ToList();
+                        foreach (var item in taskTypeValue2)
                         {
                             var fieldInfo = typeof(TaskRelocationTypeEnum).GetField(((TaskRelocationTypeEnum)item).ToString());
-                            var stackerCraneTypeDis = fieldInfo.GetCustomAttribute<DescriptionAttribute>();
-                            if (stackerCraneTypeDis != null)
+                            var taskTypeDis = fieldInfo.GetCustomAttribute<DescriptionAttribute>();
+                            if (taskTypeDis != null)
                             {
-                                stackerCraneType.Add(new { Label = item.ToString(), Value = stackerCraneTypeDis.Description });
+                                taskTypes.Add(new { Label = item.ToString(), Value = taskTypeDis.Description });
                             }
                             else
                             {
-                                stackerCraneType.Add(new { Label = item.ToString(), Value = item.ToString() });
+                                taskTypes.Add(new { Label = item.ToString(), Value = item.ToString() });
                             }
-                            stackerCraneTypeFor2++;
                         }
 
-                        result = new VueDictionaryDTO { DicNo = key, Config = "", Data = stackerCraneType };
+                        result = new VueDictionaryDTO { DicNo = key, Config = "", Data = taskTypes };
                         break;
 
                     //任务状态
@@ -262,9 +250,7 @@ namespace AlleVel.Controllers.System
                         List<Object> taskState = new List<object>();
                         // Inbound and outbound statuses share one list, so overlapping numbers
                         // would give duplicate labels.
-                        var taskStateType0 = typeof(TaskInStatusEnum);
                         var taskStateValue0 = Enum.GetValues(typeof(TaskInStatusEnum)).Cast<int>().ToList();
-                        int taskStateFor0 = 0;
                         foreach (var item in taskStateValue0)
                         {
                             var fieldInfo = typeof(TaskInStatusEnum).GetField(((TaskInStatusEnum)item).ToString());
@@ -277,12 +263,9 @@ namespace AlleVel.Controllers.System
                             {
                                 taskState.Add(new { Label = item.ToString(), Value = item.ToString() });
                             }
-                            taskStateFor0++;
                         }
 
-                        var taskStateType2 = typeof(TaskOutStatusEnum);
                         var taskStateValue2 = Enum.GetValues(typeof(TaskOutStatusEnum)).Cast<int>().ToList();
-                        int taskStateFor2 = 0;
                         foreach (var item in taskStateValue2)
                         {
                             var fieldInfo = typeof(TaskOutStatusEnum).GetField(((TaskOutStatusEnum)item).ToString());
@@ -295,7 +278,6 @@ namespace AlleVel.Controllers.System
                             {
                                 taskState.Add(new { Label = item.ToString(), Value = item.ToString() });
                             }
-                            taskStateFor2++;
                         }
 
                         result = new VueDictionaryDTO { DicNo = key, Config = "", Data = taskState };
@@ -308,7 +290,7 @@ namespace AlleVel.Controllers.System
                         // Loaded from the file path rather than the referenced assembly. The
                         // listed types are the concrete BaseCommunicator subclasses found in that
                         // file.
-                        var path1 = Path.Combine(basePath1, $"DORDEBEXWCS_Communicator.dll");
+                        var path1 = Path.Combine(basePath1, "DORDEBEXWCS_Communicator.dll");
                         var ass1 = Assembly.LoadFrom(path1);
                         values = ass1.GetTypes().Where(x => type0.IsAssignableFrom(x) && !x.IsAbstract && !x.IsInterface).ToList();
                         List<object> disValues = new List<object>();
@@ -325,9 +307,7 @@ namespace AlleVel.Controllers.System
                     // rgv 任务类型
                     case "rgvtaskTypeEnum":
                         List<Object> rgvTaskTypes = new List<object>();
-                        var rgvTaskType = typeof(RGVTaskTypeEnum);
                         var rgvTaskTypeValues = Enum.GetValues(typeof(RGVTaskTypeEnum)).Cast<int>().ToList();
-                        int rgvTaskTypeFor = 0;
                         foreach (var item in rgvTaskTypeValues)
                         {
                             var fieldInfo = typeof(RGVTaskTypeEnum).GetField(((RGVTaskTypeEnum)item).ToString());
@@ -340,7 +320,6 @@ namespace AlleVel.Controllers.System
                             {
                                 rgvTaskTypes.Add(new { Label = item.ToString(), Value = item.ToString() });
                             }
-                            rgvTaskTypeFor++;
                         }
                         result = new VueDictionaryDTO { DicNo = key, Config = "", Data = rgvTaskTypes };
                         break;
@@ -348,9 +327,7 @@ namespace AlleVel.Controllers.System
                     // 出入库类型
                     case "inOutType":
                         List<Object> inOutType = new List<Object>();
-                        var inOutTypeType0 = typeof(RouterInOutType);
                         var inOutTypeValue0 = Enum.GetValues(typeof(RouterInOutType)).Cast<int>().ToList();
-                        int inOutTypeFor0 = 0;
                         foreach (var item in inOutTypeValue0)
                         {
                             var fieldInfo = typeof(RouterInOutType).GetField(((RouterInOutType)item).ToString());
@@ -363,7 +340,6 @@ namespace AlleVel.Controllers.System
                             {
                                 inOutType.Add(new { Label = item.ToString(), Value = item.ToString() });
                             }
-                            inOutTypeFor0++;
                         }
 
                         result = new VueDictionaryDTO { DicNo = key, Config = "", Data = inOutType };
@@ -372,9 +348,7 @@ namespace AlleVel.Controllers.System
                         List<Object> rgvEquipments = new List<Object>();
                         // This key is matched case-sensitively, like every other key in this
                         // switch.
-                        var rgvEquipmentType = typeof(RGVEquipment);
                         var rgvEquipmentTypeValue0 = Enum.GetValues(typeof(RGVEquipment)).Cast<int>().ToList();
-                        int rgvEquipmentFor0 = 0;
                         foreach (var item in rgvEquipmentTypeValue0)
                         {
                             var fieldInfo = typeof(RGVEquipment).GetField(((RGVEquipment)item).ToString());
@@ -387,7 +361,6 @@ namespace AlleVel.Controllers.System
                             {
                                 rgvEquipments.Add(new { Label = item.ToString(), Value = item.ToString() });
                             }
-                            rgvEquipmentFor0++;
                         }
                         result = new VueDictionaryDTO { DicNo = key, Config = "", Data = rgvEquipments };
                         break;
