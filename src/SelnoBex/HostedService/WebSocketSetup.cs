@@ -5,7 +5,6 @@ using DORDEBEXWCS_Core.Helper;
 
 namespace SelnoBex.HostedService
 {
-#nullable disable
     public static class WebSocketSetup
     {
         public static void AddWebSocketSetup(this IServiceCollection services)
